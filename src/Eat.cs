@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; both Unity callbacks do nothing.
+/// </summary>
+public class Eat : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		
+	}
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Stirs each bowl while the spoon overlaps it and counts finished bowls up to materialCountLimit.
+/// </summary>
+public class privadexSpoonColl : MonoBehaviour
+{
+    int materialCount;
+    public int materialCountLimit;
+    bool checkTrigger;
+
+    /// <summary>
+    /// checkTrigger is set on entry and cleared on exit, so stirring only runs while something
+    /// overlaps.
+    /// </summary>
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        checkTrigger = true;
+    }
+    private void OnTriggerStay2D(Collider2D collision)
+    {
+        if (checkTrigger)
+        {
+            if (collision.transform.Find("AfterMaterial"))
+            {
+
+                // Each physics step fades the mixed sprite in by 0.005 and the raw one out; about
+                // 190 steps take alpha from zero past 0.95.
+                collision.transform.Find("AfterMaterial").transform.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, collision.transform.Find("AfterMaterial").transform.GetComponent<SpriteRenderer>().color.a + 0.005f);
+                collision.transform.Find("Material").transform.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, collision.transform.Find("Material").transform.GetComponent<SpriteRenderer>().color.a - 0.005f);
+
+                Debug.Log(collision.transform.Find("AfterMaterial").transform.GetComponent<SpriteRenderer>().color.a);
+                if (collision.transform.Find("AfterMaterial").transform.GetComponent<SpriteRenderer>().color.a > 0.95f)
+                {
+                    // Removing the bowl's collider stops it counting twice.
+                    Destroy(collision.GetComponent<BoxCollider2D>());
+                    SoundManager.instance.PlaySingle(SoundManager.instance.niceSounds[Random.Range(0, SoundManager.instance.niceSounds.Length)]); // - Sound
+
+                    PlayHeart1();
+                    materialCount++;
+                    if (materialCount == materialCountLimit)
+                    {
+                        Debug.Log("All After Material Completd");
+                        Debug.Log(gameObject.name);
+
+                        // Once all bowls are done the spoon stops dragging, the Next button
+                        // appears and the spoon parks off-screen.
+                        transform.parent.GetComponent<SimpleDrag>().IsDragWork = false;
+
+                        privadexExampleManagerMixing.sharedManager.buttons.transform.Find("BtnNext").GetComponent<BtnInOutManager>().BtnInn();
+                        transform.parent.transform.DOLocalMove(new Vector3(50.0f, 50.0f, 50.0f), 0.5f);
+                    }
+                }
+            }
+        }     
+    }
+
+    private void OnTriggerExit2D(Collider2D collision)
+    {
+        checkTrigger = false;
+    }
+
+    void PlayHeart1()
+    {
+        GameObject.Find("Heart1").GetComponent<ParticleSystem>().Play();
+    }
+}
