@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ralmero;
 using DG.Tweening;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ralmero;
 using UnityEngine.Events;
 using DG.Tweening;
 

@@ -73,7 +73,7 @@ public class privadexBakingManager : MonoBehaviour
 	{
 		SoundManager.instance.PlaySingle(SoundManager.instance.click);
 		SoundManager.instance.PlaySingleBackground(SoundManager.instance.cooker);
-		SoundManager.instance.PlayMusicEfxBGInLoop(status: true);
+		SoundManager.instance.PlayMusicEfxBGInLoop(Loop: true);
 		// The stove collider is turned off so the cooking sequence cannot be started twice.
 		GameObject.Find("StoveParent").GetComponent<BoxCollider2D>().enabled = false;
 		GameObject.Find("StoveParent").transform.Find("WhiteSmoke").GetComponent<ParticleSystem>().Play();
@@ -141,7 +141,7 @@ public class privadexBakingManager : MonoBehaviour
 		else
 		{
 			privadexExampleManagerBaking.sharedManager.bowlParent.transform.Find("RainbowBowlParent").GetChild(bowlCountRainbow).transform.DOLocalMove(new Vector3(3f, 0f, 0f), 0.5f);
-			privadexExampleManagerBaking.sharedManager.bowlParent.transform.Find("RainbowBowlParent").GetChild(bowlCountRainbow).GetComponent<DragPacket>().InitiateObject();
+			privadexExampleManagerBaking.sharedManager.bowlParent.transform.Find("RainbowBowlParent").GetChild(bowlCountRainbow).GetComponent<DragForEggs>().InitiateObject();
 		}
 	}
 
@@ -158,7 +158,7 @@ public class privadexBakingManager : MonoBehaviour
 		else
 		{
 			privadexExampleManagerBaking.sharedManager.bowlParent.transform.Find("UnicornBowlParent").GetChild(bowlCountUnicorn).transform.DOLocalMove(new Vector3(3f, 0f, 0f), 0.5f);
-			privadexExampleManagerBaking.sharedManager.bowlParent.transform.Find("UnicornBowlParent").GetChild(bowlCountUnicorn).GetComponent<DragPacket>().InitiateObject();
+			privadexExampleManagerBaking.sharedManager.bowlParent.transform.Find("UnicornBowlParent").GetChild(bowlCountUnicorn).GetComponent<DragForEggs>().InitiateObject();
 		}
 	}
 
@@ -175,7 +175,7 @@ public class privadexBakingManager : MonoBehaviour
 		else
 		{
 			privadexExampleManagerBaking.sharedManager.bowlParent.transform.Find("MermaidBowlParent").GetChild(bowlCountMermaid).transform.DOLocalMove(new Vector3(3f, 0f, 0f), 0.5f);
-			privadexExampleManagerBaking.sharedManager.bowlParent.transform.Find("MermaidBowlParent").GetChild(bowlCountMermaid).GetComponent<DragPacket>().InitiateObject();
+			privadexExampleManagerBaking.sharedManager.bowlParent.transform.Find("MermaidBowlParent").GetChild(bowlCountMermaid).GetComponent<DragForEggs>().InitiateObject();
 		}
 	}
 
