@@ -17,6 +17,11 @@ public static class Game
     public static void Setup()
     {
         Host.RegisterScene(0, Scenes.Menu);
+        Host.RegisterScene(1, Scenes.Mixing);
+        Host.RegisterScene(2, Scenes.BreadCutting);
+        Host.RegisterScene(3, Scenes.Baking);
+        Host.RegisterScene(4, Scenes.SliceCutting);
+        Host.RegisterScene(5, Scenes.Tools);
         Host.RegisterResource("LoadingCanvas", Host.Prefab(() =>
         {
             var canvas = new GameObject("LoadingCanvas");

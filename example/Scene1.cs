@@ -1,0 +1,11 @@
+// Scene 1, mixing.
+using UnityEngine;
+using static Build;
+
+public static partial class Scenes
+{
+    public static void Mixing()
+    {
+        Common();
+    }
+}

@@ -1,0 +1,11 @@
+// Scene 3, baking.
+using UnityEngine;
+using static Build;
+
+public static partial class Scenes
+{
+    public static void Baking()
+    {
+        Common();
+    }
+}
