@@ -20,11 +20,13 @@ public abstract class Play
 
     protected void Start(int scene) => Game.Start(scene);
 
+    // Runs the commands; returns what the game printed since the last Run.
     protected string Run(params string[] commands)
     {
-        output.GetStringBuilder().Clear();
         foreach (var c in commands) Game.Run(c);
-        return output.ToString();
+        var printed = output.ToString();
+        output.GetStringBuilder().Clear();
+        return printed;
     }
 
     protected static GameObject Obj(string path) => Host.FindAny(path);
