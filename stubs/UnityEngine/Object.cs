@@ -89,7 +89,7 @@ namespace UnityEngine
             var parts = name.Split('/');
             foreach (var go in Host.objects)
             {
-                if (go.destroyed || !(inactiveToo || go.activeInHierarchy) || go.name != parts[parts.Length - 1]) continue;
+                if (go.destroyed || go.name != parts[parts.Length - 1]) continue;
                 var t = go.transform;
                 bool ok = true;
                 for (int i = parts.Length - 2; i >= 0 && ok; i--)
@@ -97,7 +97,8 @@ namespace UnityEngine
                     t = t.parent;
                     ok = t != null && t.name == parts[i];
                 }
-                if (ok) return go;
+                // As in Unity, a path needs only its first object active; below it, it reads like Transform.Find.
+                if (ok && (inactiveToo || t.gameObject.activeInHierarchy)) return go;
             }
             return null;
         }
