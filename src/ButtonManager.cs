@@ -75,6 +75,11 @@ public class ButtonManager : MonoBehaviour
 
     public void ResetGameManager()
     {
+        GameManager.Instance.bowlTurnRainbow = 0;
+        GameManager.Instance.bowlTurnUnicorn = 0;
+        GameManager.Instance.bowlTurnMermaid = 0;
+        GameManager.Instance.breadSlicesButterTurn = 0;
+        GameManager.Instance.isMaterialMixingPlaying = true;
     }
 
     IEnumerator Co_LoadAds()
