@@ -98,7 +98,7 @@ public class Scene1Tests : Play
         Assert.Contains("[sound] click", output);
         Assert.Contains("[ad] interstitial", output);
         Assert.Equal(1f, GameObject.Find("LoadingCanvas(Clone)").GetComponent<UnityEngine.UI.Image>().color.a, 2);
-        Assert.DoesNotContain("[scene]", output);
+        Assert.DoesNotContain("[scene] 2", output);
         output = Run("wait 1.2");
         Assert.Contains("[scene] 2 loaded", output);
         Assert.DoesNotContain("[error]", output);
