@@ -117,12 +117,13 @@ public class DragForPipebag : MonoBehaviour
 
     public void OnClickPipebagParent()
     {
-
+        pipebagMouseDown = true;
+        SoundManager.instance.PlayMusicInDrag(audioClip);
+        DOTween.Play("idPipebagAnim");
     }
     public void OnMouseUpStopPipebagAnim()
     {
-        // pipebagMouseDown is never set true in this class, so the sound stop only runs if other
-        // code changes it.
+        // The sound is stopped only once the effect has started over the bowl.
         if (pipebagMouseDown)
         {
             SoundManager.instance.StopPlaySingle();
