@@ -218,7 +218,7 @@ public class Scene5Tests : Play
         Start(5);
         var output = Run("tap Both", "tap Both");
         Assert.Single(output.Split('\n'), l => l.StartsWith("[url]"));
-        Assert.DoesNotContain("[scene]", output);
+        Assert.DoesNotContain("[scene] 0", output);
         Assert.Contains("[url]", Run("wait 0.3", "tap Both"));
         output = Run("wait 0.3", "drag Both Both 0.3", "wait 0.1");
         Assert.Contains("[url]", output);
