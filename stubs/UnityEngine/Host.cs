@@ -99,7 +99,6 @@ namespace UnityEngine
             pendingDestroy.Clear();
             components.RemoveAll(c => c.IsDead);
             objects.RemoveAll(g => g.destroyed);
-            Input.EndFrame();
             if (pendingScene >= 0)
             {
                 int n = pendingScene;

@@ -23,7 +23,7 @@ namespace UnityEngine
         public static bool visible { get; set; } = true;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
@@ -50,8 +50,6 @@ namespace UnityEngine
             keysThisFrame.UnionWith(keysDown);
             keysDown.Clear();
         }
-
-        internal static void EndFrame() { }
 
         internal static void Reset()
         {
@@ -92,7 +90,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public static Camera main
