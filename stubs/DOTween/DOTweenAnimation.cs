@@ -10,11 +10,9 @@ namespace DG.Tweening
         public DOTweenAnimationType animationType;
         public Vector3 endValueV3;
         public float duration = 1f;
-        public float delay;
         public int loops = 1;
         public LoopType loopType;
         public string id;
-        public bool isRelative;
         public bool autoPlay = true;
 
         Tween tween;
@@ -24,8 +22,7 @@ namespace DG.Tweening
             if (animationType == DOTweenAnimationType.LocalMove) tween = transform.DOLocalMove(endValueV3, duration);
             else if (animationType == DOTweenAnimationType.Scale) tween = transform.DOScale(endValueV3, duration);
             else tween = transform.DOLocalRotate(endValueV3, duration, RotateMode.LocalAxisAdd);
-            tween.SetDelay(delay).SetLoops(loops, loopType);
-            if (isRelative) tween.SetRelative();
+            tween.SetLoops(loops, loopType);
             if (!string.IsNullOrEmpty(id)) tween.SetId(id);
             tween.paused = !autoPlay;
         }
