@@ -72,6 +72,7 @@ public class CaptureScreenshot : MonoBehaviour
         thread.Start();
 
         // Scene index 1 must exist in the build settings.
+        GetComponent<ButtonManager>().ResetGameManager();
         SceneManager.LoadScene(1);
     }
 

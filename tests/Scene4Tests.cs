@@ -124,5 +124,18 @@ public class Scene4Tests : Play
         Assert.Equal(Screen.height, BigEndian(png, 20));
     }
 
+    [Fact]
+    public void TheRoundTheCameraButtonStartsIsResetSoItsBottlesBringTheSpoon()
+    {
+        GameManager.Instance.catagory = GameManager.Catagory.Mermaid;
+        GameManager.Instance.bowlTurnMermaid = 2;
+        Start(4);
+        Run(CutPlay);
+        Run("tap BtnEating", "wait 0.6", "tap EatingParent 0.1,0", "tap EatingParent 0.2,0", "tap EatingParent 0.3,0", "tap EatingParent 0.4,0", "wait 0.6");
+        Assert.Contains("[scene] 1 loaded", Run("tap BtnCamera", "wait 1"));
+        Run("wait 1", "tap Mermaid", "wait 4", "drag GraterMermaid/Cheese GraterMermaid 9", "wait 0.6");
+        Assert.Contains("Bottle Completd", Run("drag Bottle1 Bowl1", "wait 1.1", "drag Bottle2 Bowl2", "wait 1.1"));
+    }
+
     static int BigEndian(byte[] b, int at) => b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3];
 }
