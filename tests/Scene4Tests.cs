@@ -8,6 +8,8 @@ public class Scene4Tests : Play
 {
     static readonly string[] CutPlay = { "wait 0.1", "click tp7", "wait 0.6", "tap BtnKnife", "wait 0.6", "swipe down", "wait 2.6" };
 
+    static readonly string[] EatPlay = { "tap BtnEating", "wait 0.6", "tap EatingParent 0.1,0", "tap EatingParent 0.2,0", "tap EatingParent 0.3,0", "tap EatingParent 0.4,0", "wait 0.6" };
+
     static SpriteRenderer Top(string side) => Obj($"BreadMermaid/Bread{side}/{side}Top").GetComponent<SpriteRenderer>();
 
     [Theory]
@@ -107,7 +109,7 @@ public class Scene4Tests : Play
         File.Delete(path);
         Start(4);
         Run(CutPlay);
-        Run("tap BtnEating", "wait 0.6", "tap EatingParent 0.1,0", "tap EatingParent 0.2,0", "tap EatingParent 0.3,0", "tap EatingParent 0.4,0", "wait 0.6");
+        Run(EatPlay);
         Run("tap BtnCamera");
         Assert.False(Obj("BtnCamera").activeSelf);
         Assert.False(Obj("BtnHome").activeSelf);
@@ -131,7 +133,7 @@ public class Scene4Tests : Play
         GameManager.Instance.bowlTurnMermaid = 2;
         Start(4);
         Run(CutPlay);
-        Run("tap BtnEating", "wait 0.6", "tap EatingParent 0.1,0", "tap EatingParent 0.2,0", "tap EatingParent 0.3,0", "tap EatingParent 0.4,0", "wait 0.6");
+        Run(EatPlay);
         Assert.Contains("[scene] 1 loaded", Run("tap BtnCamera", "wait 1"));
         Run("wait 1", "tap Mermaid", "wait 4", "drag GraterMermaid/Cheese GraterMermaid 9", "wait 0.6");
         Assert.Contains("Bottle Completd", Run("drag Bottle1 Bowl1", "wait 1.1", "drag Bottle2 Bowl2", "wait 1.1"));
