@@ -168,6 +168,9 @@ public class BitmapMask : MonoBehaviour
 
     private void ChangeSprite(Sprite updatedSprite)
     {
+        // The sprite it replaces was made by GetMaskedSprite too, so it goes with its texture.
+        Destroy(_spriteRenderer.sprite.texture);
+        Destroy(_spriteRenderer.sprite);
         _spriteRenderer.sprite = updatedSprite;
     }
 }

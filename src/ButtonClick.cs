@@ -12,6 +12,7 @@ public class ButtonClick : MonoBehaviour
 	public string ItemUpParam = "-1";
 
 	bool isClickable = true;
+	bool isUpClickable = true;
 
 	void OnEnable () {
 
@@ -39,15 +40,14 @@ public class ButtonClick : MonoBehaviour
                     {
 
                         // Presses are locked until the punch tween completes, so repeated taps
-                        // within 0.2 s are ignored. Down and up share this flag, so an up right
-                        // after a down is dropped.
+                        // within 0.2 s are ignored. The up has a flag of its own, so the up of
+                        // the same tap still runs.
                         isClickable = false;
 
                         ShakeScale();
 
-                        // A string never equals a float, so this is always false and the down
-                        // action always sends ItemDownParam, even when it is "-1".
-                        if (ItemDownParam.Equals(-1f))
+                        // With the default "-1", the down action is sent with no parameter.
+                        if (ItemDownParam.Equals("-1"))
                         {
                             if (ActionDownMethodCall.Equals(string.Empty) == false)
                             {
@@ -79,11 +79,13 @@ public class ButtonClick : MonoBehaviour
                 if (string.IsNullOrEmpty(ActionUpMethodCall) == false)
                 {
                 
-                    if (isClickable == true)
+                    if (isUpClickable == true)
                     {
-                        isClickable = false;
+                        isUpClickable = false;
 
-                        ShakeScale();
+                        // Unless a down action of this tap has already punched the button.
+                        if (isClickable == true)
+                            ShakeScale();
 
                         if (ItemUpParam.Equals("-1"))
                         {
@@ -112,7 +114,7 @@ public class ButtonClick : MonoBehaviour
     {      
         // The punch adds 0.1 to the scale and springs back. Its completion callback is what
         // re-enables clicks.
-        transform.DOPunchScale(new Vector3(0.1f, 0.1f, 0.1f), 0.2f).SetRelative().OnComplete(() => { isClickable = true; });    
+        transform.DOPunchScale(new Vector3(0.1f, 0.1f, 0.1f), 0.2f).SetRelative().OnComplete(() => { isClickable = true; isUpClickable = true; });    
     }
 
    

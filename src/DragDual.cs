@@ -153,12 +153,12 @@ public class DragDual : MonoBehaviour
     void ActivateTheHint()
     {
         // The looping punch-scale hint is tagged with id 1 so DeActivateTheHint can stop it with
-        // DOTween.Pause(1), which pauses every tween that shares that id.
+        // DOTween.Kill(1), which kills every tween that shares that id.
         gameObject.transform.DOPunchScale(new Vector3(0.1f, 0.1f, 0.1f), 0.5f).SetId(1).SetEase(Ease.Linear).SetRelative().SetLoops(-1, LoopType.Yoyo);
     }
     void DeActivateTheHint()
     {
-        DOTween.Pause(1);
+        DOTween.Kill(1);
         // Pausing leaves the scale wherever the punch stopped, so scale is tweened back to one.
         gameObject.transform.DOScale(Vector3.one, 0.25f);
     }

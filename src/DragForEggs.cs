@@ -195,13 +195,13 @@ public class DragForEggs : MonoBehaviour
     #region AnimationFunctions
     void ActivateTheHint()
     {
-        // The hint's "salt" id is shared by any tween tagged "salt", so pausing it pauses all of
+        // The hint's "salt" id is shared by any tween tagged "salt", so killing it kills all of
         // them.
         gameObject.transform.DOPunchScale(new Vector3(0.1f, 0.1f, 0.1f), 0.5f).SetId("salt").SetEase(Ease.Linear).SetRelative().SetLoops(-1, LoopType.Yoyo);
     }
     void DeActivateTheHint()
     {
-        DOTween.Pause("salt");
+        DOTween.Kill("salt");
         gameObject.transform.DOScale(Vector3.one, 0.25f);
     }
     #endregion

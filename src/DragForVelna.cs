@@ -119,6 +119,10 @@ public class DragForVelna : MonoBehaviour
             }
             else
             {
+                if (material)
+                {
+                    material.GetComponent<Animator>().speed = 0f;
+                }
                 // Put it back to its old position
                 gameObject.transform.DOLocalMove(oldPosInScene, 0.5f);
             }

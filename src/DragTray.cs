@@ -121,13 +121,13 @@ public class DragTray : MonoBehaviour
 
     private void ActivateTheHint()
     {
-        // Every tray's hint uses id 1, so pausing id 1 stops the hints of all trays at once.
+        // Every tray's hint uses id 1, so killing id 1 stops the hints of all trays at once.
         gameObject.transform.DOPunchScale(new Vector3(0.1f, 0.1f, 0.1f), 0.5f, 0, 0f).SetRelative().SetLoops(-1, LoopType.Yoyo).SetId(1).SetEase(Ease.Linear);
     }
 
     private void DeActivateTheHint()
     {
-        DOTween.Pause(1);
+        DOTween.Kill(1);
 
         // Assumes the tool's resting scale is 1.
         gameObject.transform.DOScale(new Vector3(1f, 1f, 1f), 0.25f);

@@ -40,8 +40,10 @@ public class HandHint : MonoBehaviour
 	#region SWIPE_HINT
 	public void ShowSwipeHint ()
 	{
-		// Rewinding id 2 sends the hand back to where the swipe loop began before restarting it.
+		// Rewinding id 2 sends the hand back to where the swipe loop began; the old loop is then
+		// killed before a new one starts.
 		DOTween.Rewind (2, true);
+		DOTween.Kill (2);
 		GameObject handSwipe = this.gameObject;
 		// hand swipe fade in
 		handSwipe.GetComponent<SpriteRenderer> ().DOColor (new Color (1, 1, 1, 1), 0.25f);
@@ -53,7 +55,8 @@ public class HandHint : MonoBehaviour
 	{
 		GameObject handSwipe = this.gameObject;
 		handSwipe.GetComponent<SpriteRenderer> ().DOColor (new Color (1, 1, 1, 0), 0.25f).SetEase (Ease.Linear);// hide
-		// The swipe loop with id 2 is not killed here, so it may keep fighting this move.
+		// The swipe loop with id 2 is killed so it does not fight this move.
+		DOTween.Kill (2);
 		ResetPosition ();
 	}
 

@@ -47,7 +47,7 @@ public class ProgressBarManager : MonoBehaviour
 				} else if (progressbar.size.x > destinyValues[1] && progressbar.size.x < destinyValues[2]) {
 					this.transform.Find ("Star (2)").GetComponent<SpriteRenderer> ().color = new Color (1, 1, 1, 1);
 				
-				} else if (progressbar.size.x == destinyValues[2]) {
+				} else if (progressbar.size.x >= destinyValues[2]) {
 					this.transform.Find ("Star (3)").GetComponent<SpriteRenderer> ().color = new Color (1, 1, 1, 1);
 				
 				}

@@ -4,13 +4,14 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Moves the knife through the bread one slice per downward swipe; arrays are indexed by
-/// currPosIndex, so endingPositions, breadSprites and slicesHints need at least 6 entries and
-/// startingPositions at least 6.
+/// Moves the knife through the bread one slice per downward swipe, one cut at a time; arrays are
+/// indexed by currPosIndex, so endingPositions, breadSprites and slicesHints need at least 6
+/// entries and startingPositions at least 6.
 /// </summary>
 public class privadexKnifeBreadCutting : MonoBehaviour
 {
     int currPosIndex;
+    bool isCutting;
     public Vector3[] endingPositions;
     public Vector3[] startingPositions;
     public GameObject[] breadSlices;
@@ -29,15 +30,15 @@ public class privadexKnifeBreadCutting : MonoBehaviour
     void OnSwipeDetected(Swipe direction, Vector2 swipeVelocity)
     {
         
-        if (direction == Swipe.Down)
+        if (direction == Swipe.Down && !isCutting)
         {
             Debug.Log("Cutt the Bread");
 
             privadexExampleManagerBreadCutting.sharedManager.handHintParent.transform.Find("HandHintKnife").
                 GetComponent<HandHint>().HideSwipeHint();
 
-            // A new coroutine starts per swipe, so fast repeated swipes can run several cuts at
-            // once and each one advances currPosIndex.
+            // A swipe during a cut is ignored, so only one cut advances currPosIndex at a time.
+            isCutting = true;
             StartCoroutine(Co_SwipeDownCompleted());
         }
     }
@@ -81,6 +82,7 @@ public class privadexKnifeBreadCutting : MonoBehaviour
             yield return new WaitForSeconds(0.25f);     
             SliceAppear();
             privadexExampleManagerBreadCutting.sharedManager.knifeParent.transform.DOLocalMove(startingPositions[currPosIndex], 0.25f);
+            isCutting = false;
         }
     }
     /// <summary>

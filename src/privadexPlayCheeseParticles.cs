@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Starts the cheese particles on press over a Grater collider and stops them on release over it.
+/// Starts the cheese particles on press over a Grater collider and stops them on release.
 /// </summary>
 public class privadexPlayCheeseParticles : MonoBehaviour
 {
@@ -24,14 +24,8 @@ public class privadexPlayCheeseParticles : MonoBehaviour
 
         if (Input.GetMouseButtonUp(0))
         {
-            Vector2 rayPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            RaycastHit2D hit = Physics2D.Raycast(rayPos, Vector3.forward);
-            // The stop also needs the release to be over the grater, so releasing elsewhere leaves
-            // the particles playing.
-            if (hit.collider && hit.collider.tag == "Grater")
-            {
-                transform.Find("CheeseParticles").GetComponent<ParticleSystem>().Stop();
-            }
+            // Any release stops the particles, wherever the pointer is.
+            transform.Find("CheeseParticles").GetComponent<ParticleSystem>().Stop();
         }
     }
 }

@@ -179,13 +179,16 @@ public class privadexSliceCuttingManager : MonoBehaviour
     /// </summary>
     void ReadyForEat()
     {
+        // Stops the cut's coroutine, so a tap within its last half second does not bring the hint
+        // back.
+        StopAllCoroutines();
         privadexExampleManagergrcsSliceCuttingManager.sharedManager.handHintParent.transform.Find("BreadHint").gameObject.SetActive(false);
         GameObject.Find("EatingParent").GetComponent<CreateEatingMasks>().enabled = true;
         GameObject.Find("EatingParent").GetComponent<BoxCollider2D>().enabled = true;
         if (GameManager.Instance.catagory == GameManager.Catagory.Black)
         {
             GameObject.Find("BreadParents/BreadBlack/Materials").gameObject.SetActive(false);
-            GameObject.Find("BreadParents/BreadBlack/MaterialsEatable").gameObject.SetActive(true);
+            GameObject.Find("BreadParents/BreadBlack").transform.Find("MaterialsEatable").gameObject.SetActive(true);
             // With the halves' colliders off, taps reach the EatingParent collider and are not
             // caught by the halves.
             GameObject.Find("BreadParents/BreadBlack/BreadLeft").GetComponent<BoxCollider2D>().enabled = false;
@@ -194,21 +197,21 @@ public class privadexSliceCuttingManager : MonoBehaviour
         else if (GameManager.Instance.catagory == GameManager.Catagory.Unicorn)
         {
             GameObject.Find("BreadParents/BreadUnicorn/Materials").gameObject.SetActive(false);
-            GameObject.Find("BreadParents/BreadUnicorn/MaterialsEatable").gameObject.SetActive(true);
+            GameObject.Find("BreadParents/BreadUnicorn").transform.Find("MaterialsEatable").gameObject.SetActive(true);
             GameObject.Find("BreadParents/BreadUnicorn/BreadLeft").GetComponent<BoxCollider2D>().enabled = false;
             GameObject.Find("BreadParents/BreadUnicorn/BreadRight").GetComponent<BoxCollider2D>().enabled = false;
         }
         else if (GameManager.Instance.catagory == GameManager.Catagory.Mermaid)
         {
             GameObject.Find("BreadParents/BreadMermaid/Materials").gameObject.SetActive(false);
-            GameObject.Find("BreadParents/BreadMermaid/MaterialsEatable").gameObject.SetActive(true);
+            GameObject.Find("BreadParents/BreadMermaid").transform.Find("MaterialsEatable").gameObject.SetActive(true);
             GameObject.Find("BreadParents/BreadMermaid/BreadLeft").GetComponent<BoxCollider2D>().enabled = false;
             GameObject.Find("BreadParents/BreadMermaid/BreadRight").GetComponent<BoxCollider2D>().enabled = false;
         }
         else if (GameManager.Instance.catagory == GameManager.Catagory.Rainbow)
         {
             GameObject.Find("BreadParents/BreadRainbow/Materials").gameObject.SetActive(false);
-            GameObject.Find("BreadParents/BreadRainbow/MaterialsEatable").gameObject.SetActive(true);
+            GameObject.Find("BreadParents/BreadRainbow").transform.Find("MaterialsEatable").gameObject.SetActive(true);
             GameObject.Find("BreadParents/BreadRainbow/BreadLeft").GetComponent<BoxCollider2D>().enabled = false;
             GameObject.Find("BreadParents/BreadRainbow/BreadRight").GetComponent<BoxCollider2D>().enabled = false;
         }

@@ -8,19 +8,19 @@ public class privadexSpoonColl : MonoBehaviour
 {
     int materialCount;
     public int materialCountLimit;
-    bool checkTrigger;
+    int checkTrigger;
 
     /// <summary>
-    /// checkTrigger is set on entry and cleared on exit, so stirring only runs while something
-    /// overlaps.
+    /// checkTrigger counts the overlaps, up on entry and down on exit, so stirring only runs while
+    /// something overlaps.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        checkTrigger = true;
+        checkTrigger++;
     }
     private void OnTriggerStay2D(Collider2D collision)
     {
-        if (checkTrigger)
+        if (checkTrigger > 0)
         {
             if (collision.transform.Find("AfterMaterial"))
             {
@@ -33,7 +33,8 @@ public class privadexSpoonColl : MonoBehaviour
                 Debug.Log(collision.transform.Find("AfterMaterial").transform.GetComponent<SpriteRenderer>().color.a);
                 if (collision.transform.Find("AfterMaterial").transform.GetComponent<SpriteRenderer>().color.a > 0.95f)
                 {
-                    // Removing the bowl's collider stops it counting twice.
+                    // Disabling the bowl's collider at once, then removing it, stops it counting twice.
+                    collision.enabled = false;
                     Destroy(collision.GetComponent<BoxCollider2D>());
                     SoundManager.instance.PlaySingle(SoundManager.instance.niceSounds[Random.Range(0, SoundManager.instance.niceSounds.Length)]); // - Sound
 
@@ -58,7 +59,7 @@ public class privadexSpoonColl : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D collision)
     {
-        checkTrigger = false;
+        checkTrigger--;
     }
 
     void PlayHeart1()

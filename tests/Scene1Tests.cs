@@ -1,4 +1,5 @@
 // Scene 1, mixing: jobs 8–11, leaving through the loading screen, and a second round after Home.
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -37,6 +38,9 @@ public class Scene1Tests : Play
         Start(1);
         Choose(theme);
         Assert.False(Obj(theme + "Bottles").activeSelf);
+        var grater = Obj("Grater" + theme).transform.position;
+        Run(FormattableString.Invariant($"drag {grater.x + 0.5f},{grater.y} 0,-9"), "wait 0.1");
+        Assert.False(Obj($"Grater{theme}/CheeseParticles").GetComponent<ParticleSystem>().isPlaying);
         var output = Grate(theme);
         Assert.Equal(count, Regex.Matches(output, @"\[sound\] nice").Count);
         for (int i = 1; i <= count; i++)

@@ -19,7 +19,7 @@ public class Scene2Tests : Play
         Assert.Contains("[sound] timeToCut", start);
         Assert.True(Alpha("HandHintKnife") > 0.9f);
 
-        var first = Run("swipe down", "wait 0.6");
+        var first = Run("swipe down", "swipe down", "wait 0.6");
         Assert.Contains("Cutt the Bread", first);
         Assert.Equal("loaf1", Obj("Bread").GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(Obj("Slice1").activeSelf);

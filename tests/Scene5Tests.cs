@@ -136,8 +136,10 @@ public class Scene5Tests : Play
         int Shown() => Get<SpriteRenderer>("Picture").sprite.texture.GetPixels().Count(c => c.a > 0);
         Run("wait 0.1");
         Assert.Equal(0, Shown());
+        var first = Get<SpriteRenderer>("Picture").sprite;
         Run("tap Picture");
         Assert.InRange(Shown(), 1500, 2500);
+        Assert.False(first || first.texture);
         Hold(0, 0, false);
         Host.SetPointer(Camera.main.WorldToScreenPoint(Vector3.zero), false, true);
         Host.Frame();
@@ -213,16 +215,15 @@ public class Scene5Tests : Play
     }
 
     [Fact]
-    public void AButtonSendsItsDownActionOnPressItsUpActionOnlyAfterTheLockAndDropsQuickTaps()
+    public void AButtonSendsItsDownActionOnPressItsUpActionOnReleaseAndDropsQuickTaps()
     {
         Start(5);
-        var output = Run("tap Both", "tap Both");
-        Assert.Single(output.Split('\n'), l => l.StartsWith("[url]"));
-        Assert.DoesNotContain("[scene] 0", output);
-        Assert.Contains("[url]", Run("wait 0.3", "tap Both"));
-        output = Run("wait 0.3", "drag Both Both 0.3", "wait 0.1");
+        var output = Run("tap Both", "wait 0.1");
         Assert.Contains("[url]", output);
         Assert.Contains("[scene] 0 loaded", output);
+        output = Run("wait 0.3", "tap BtnRate", "tap BtnRate");
+        Assert.Single(output.Split('\n'), l => l.StartsWith("[url]"));
+        Assert.Contains("[url]", Run("wait 0.3", "tap BtnRate"));
     }
 
     [Fact]

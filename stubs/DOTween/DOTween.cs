@@ -31,6 +31,13 @@ namespace DG.Tweening
             foreach (var t in WithId(id)) t.paused = true;
         }
 
+        /// <summary>Removes every tween with this id, leaving its target where it is.</summary>
+        public static void Kill(object id)
+        {
+            // Paused too, so a frame already under way does not move it once more.
+            foreach (var t in WithId(id)) { t.paused = true; driver.tweens.Remove(t); }
+        }
+
         /// <summary>Resumes the paused tweens with this id.</summary>
         public static void Play(object id)
         {

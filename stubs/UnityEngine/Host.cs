@@ -320,6 +320,8 @@ namespace UnityEngine
             return co;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => coroutines.RemoveAll(c => c.owner == owner);
+
         static bool Step(Coroutine co)
         {
             try
@@ -337,6 +339,7 @@ namespace UnityEngine
         {
             foreach (var co in coroutines.ToList())
             {
+                if (!coroutines.Contains(co)) continue;
                 if (co.owner.IsDead) { coroutines.Remove(co); continue; }
                 bool ready = endOfFrame
                     ? co.waitingOn is WaitForEndOfFrame

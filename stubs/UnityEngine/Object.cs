@@ -89,7 +89,7 @@ namespace UnityEngine
             var parts = name.Split('/');
             foreach (var go in Host.objects)
             {
-                if (go.destroyed || go.name != parts[parts.Length - 1]) continue;
+                if (go.destroyed || !(inactiveToo || go.activeInHierarchy) || go.name != parts[parts.Length - 1]) continue;
                 var t = go.transform;
                 bool ok = true;
                 for (int i = parts.Length - 2; i >= 0 && ok; i--)
@@ -97,8 +97,7 @@ namespace UnityEngine
                     t = t.parent;
                     ok = t != null && t.name == parts[i];
                 }
-                // As in Unity, a path needs only its first object active; below it, it reads like Transform.Find.
-                if (ok && (inactiveToo || t.gameObject.activeInHierarchy)) return go;
+                if (ok) return go;
             }
             return null;
         }
@@ -145,6 +144,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => Host.StopCoroutines(this);
     }
 
     public class Transform : Component, IEnumerable
